@@ -1,0 +1,16 @@
+using UnityEngine;
+//播放状态 开为1 关为0
+public enum AudioState : int
+{
+		turnOff = 0,
+		turnOn = 1}
+;
+
+/// <summary>
+/// Off is 0 and On is 1, matching AudioState.
+/// </summary>
+public enum ReviewState : int
+{
+		Off = 0,
+		On = 1
+}
