@@ -1,13 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Stored in PlayerPrefs as int; values other than 0 and 1 read back as neither state and no branch
-/// handles them.
-/// </summary>
-public enum AudioState {
-  turnOff = 0, turnOn = 1
-}
-
 public class PlayerPrefsController {
   private const string Game_BGMusicState      = "Game_BGMusicState";
   private const string Game_SoundEffectState  = "Game_SoundEffectState";

@@ -1,5 +1,9 @@
 using UnityEngine;
 //播放状态 开为1 关为0
+/// <summary>
+/// Stored in PlayerPrefs as int; values other than 0 and 1 read back as neither state and no branch
+/// handles them.
+/// </summary>
 public enum AudioState : int
 {
 		turnOff = 0,
