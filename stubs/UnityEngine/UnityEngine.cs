@@ -34,7 +34,6 @@ namespace UnityEngine {
   public class GameObject : Object {
     internal readonly List<Component> components = new List<Component>();
     internal bool kept;
-    bool active = true;
     public string tag = "Untagged";
     public readonly Transform transform;
 
@@ -44,11 +43,11 @@ namespace UnityEngine {
       Engine.Objects.Add(this);
     }
 
-    public bool activeSelf { get { return active; } }
+    public bool activeSelf { get; private set; } = true;
 
     public void SetActive(bool value) {
-      if (active != value) Engine.Print(name + (value ? " shown" : " hidden"));
-      active = value;
+      if (activeSelf != value) Engine.Print(name + (value ? " shown" : " hidden"));
+      activeSelf = value;
     }
 
     /// <summary>Calls the component's Awake at once, public or private, as Unity does.</summary>
