@@ -5,8 +5,8 @@ using System;
 using UnityEngine;
 
 public static class Program {
-  static readonly AudioClip MenuMusic = new AudioClip { name = "menu_music" };
-  static readonly AudioClip GameMusic = new AudioClip { name = "game_music" };
+  static readonly AudioClip MenuMusic = Clip("menu_music");
+  static readonly AudioClip GameMusic = Clip("game_music");
 
   public static void Main() {
     Register();
