@@ -79,8 +79,7 @@ public class BackgroundMusicController : MonoBehaviour {
   }
 
   public void ChangePositionAndLoud(){
-    GameObject temp = GameObject.FindGameObjectWithTag("MainCamera");
-    gameObject.transform.position = temp.transform.position;
+    gameObject.transform.position = GameObject.FindGameObjectWithTag("MainCamera").transform.position;
     // Volume is only adjusted while music is on; when off, the zero volume from CheckBGMusicState
     // stays.
     if(PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn){
@@ -94,8 +93,7 @@ public class BackgroundMusicController : MonoBehaviour {
 
   }
   public void ChangePosition(){
-    GameObject temp = GameObject.FindGameObjectWithTag("MainCamera");
-    gameObject.transform.position = temp.transform.position;
+    gameObject.transform.position = GameObject.FindGameObjectWithTag("MainCamera").transform.position;
   }
 
   public void CheckBGMusicState()  {
